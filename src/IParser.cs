@@ -1,0 +1,12 @@
+namespace SERP.ContentService.Crawler
+{
+    using System.Collections.Generic;
+    using System.Threading.Tasks;
+    /// <summary>
+    /// A site parser as the crawler calls it.
+    /// </summary>
+    public interface IParser
+    {
+        Task<IEnumerable<CrawlUrl>> GetArticleLinks(CrawlUrl startUrl);
+    }
+}

@@ -1,0 +1,41 @@
+namespace SERP.ContentService.Crawler.Tests
+{
+    using System;
+    using System.IO;
+    using System.Linq;
+    using System.Net;
+    using System.Threading.Tasks;
+    using Xunit;
+    /// <summary>
+    /// Runs CafeFParser against the stand-in pages, served here on localhost.
+    /// </summary>
+    public class CafeFParserTests
+    {
+        private const string Site = "http://localhost:8123/";
+
+        static CafeFParserTests()
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add(Site);
+            listener.Start();
+            Task.Run(async () =>
+            {
+                while (true)
+                {
+                    var context = await listener.GetContextAsync();
+                    string path = Path.Combine(AppContext.BaseDirectory, "cafef", context.Request.Url.LocalPath.TrimStart('/'));
+                    context.Response.Close(File.ReadAllBytes(path), false);
+                }
+            });
+        }
+
+        [Fact]
+        public async Task GetArticleLinksReturnsEverySectionOnce()
+        {
+            var links = (await new CafeFParser(null).GetArticleLinks(new CrawlUrl(7, "stocks", Site + "category.html"))).ToList();
+            var hrefs = new[] { "article.html", "article.html?2", "article.html?3", "tag.html" };
+            Assert.Equal(hrefs.Select(x => Site + x), links.Select(x => x.Url));
+            Assert.All(links, x => Assert.Equal((7, "stocks"), (x.ApplicationId, x.CategoryAlias)));
+        }
+    }
+}
