@@ -21,6 +21,13 @@ namespace SERP.ContentService.Crawler
 
         public abstract Task<IEnumerable<CrawlUrl>> GetArticleLinks(CrawlUrl startUrl);
 
+        public async Task<ArticleEntity> GetArticle(CrawlUrl link)
+        {
+            var article = new ArticleEntity();
+            await GetArticleContent(article, link);
+            return article;
+        }
+
         protected abstract Task GetArticleContent(ArticleEntity article, CrawlUrl link);
 
         protected abstract DateTime? GetPublishOnDate(string publishOnDateText);

@@ -37,5 +37,19 @@ namespace SERP.ContentService.Crawler.Tests
             Assert.Equal(hrefs.Select(x => Site + x), links.Select(x => x.Url));
             Assert.All(links, x => Assert.Equal((7, "stocks"), (x.ApplicationId, x.CategoryAlias)));
         }
+
+        [Fact]
+        public async Task GetArticleReadsTheArticlePage()
+        {
+            var article = await new CafeFParser(null).GetArticle(new CrawlUrl(7, "stocks", Site + "article.html"));
+            Assert.Equal(("Title", "Lead", "<p>Body</p>", "/pic.jpg"), (article.Title, article.Lead, article.ArticleContent, article.ImageUrl));
+        }
+
+        [Fact]
+        public async Task GetArticleLeavesAPageWithoutTitleUnread()
+        {
+            var article = await new CafeFParser(null).GetArticle(new CrawlUrl(7, "stocks", Site + "tag.html"));
+            Assert.Equal((null, null, null, null), (article.Title, article.Lead, article.ArticleContent, article.ImageUrl));
+        }
     }
 }
