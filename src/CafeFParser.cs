@@ -58,10 +58,9 @@ namespace SERP.ContentService.Crawler
             }
 
             article.Title = document.QuerySelector("div.content_cate h1.title")?.InnerHtml;
-            // Lead and body use no null check, so a page with a title but no sapo or mainContent
-            // throws here.
-            article.Lead = document.QuerySelector("div.content_cate h2.sapo").InnerHtml;
-            article.ArticleContent = document.QuerySelector("div.content_cate div.contentdetail #mainContent").InnerHtml;
+            // A page with a title but no sapo or mainContent leaves Lead or body null.
+            article.Lead = document.QuerySelector("div.content_cate h2.sapo")?.InnerHtml;
+            article.ArticleContent = document.QuerySelector("div.content_cate div.contentdetail #mainContent")?.InnerHtml;
             if (!String.IsNullOrWhiteSpace(document.QuerySelector("section .main-content article.fck_detail img")?.GetAttribute("src")))
             {
                 article.ImageUrl = document.QuerySelector("section .main-content article.fck_detail img").GetAttribute("src");

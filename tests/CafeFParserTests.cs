@@ -51,5 +51,12 @@ namespace SERP.ContentService.Crawler.Tests
             var article = await new CafeFParser(null).GetArticle(new CrawlUrl(7, "stocks", Site + "tag.html"));
             Assert.Equal((null, null, null, null), (article.Title, article.Lead, article.ArticleContent, article.ImageUrl));
         }
+
+        [Fact]
+        public async Task GetArticleReadsATitleWithoutLeadOrBody()
+        {
+            var article = await new CafeFParser(null).GetArticle(new CrawlUrl(7, "stocks", Site + "brief.html"));
+            Assert.Equal(("Brief", null, null, null), (article.Title, article.Lead, article.ArticleContent, article.ImageUrl));
+        }
     }
 }
